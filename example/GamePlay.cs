@@ -89,8 +89,6 @@ public static class GamePlay
         gm.commonControl = Dialog("CommonControl");
         gm.MissileBtn = Make("Missile", controls[1]).transform;
         gm.disableShoot = new[] { Make("Fire", controls[0]), gm.MissileBtn.gameObject };
-        gm.disableControlles = new GameObject[0];
-        gm.disableFireControlles = new GameObject[0];
 
         ui.helpDailog = Dialog("HelpDialog");
         ui.pauseDailog = Dialog("PauseDialog");
