@@ -11,6 +11,8 @@ public class EnterLeaveCar : MonoBehaviour
 
 	bool insideVehicle;
 
+	bool playerNear;
+
 	bool driveOnce = true;
 
 	void Start()
@@ -20,9 +22,10 @@ public class EnterLeaveCar : MonoBehaviour
 
 	void Update()
 	{
-		// Every instance polls the same buttons. GetInVehicle advances one objective and switches
-		// to the next levelPlayer entry.
-		if (CrossPlatformInputManager.GetButtonDown("GetInVehicle"))
+		// Every instance polls the same buttons, so only the vehicle that the player stands at, not yet
+		// driven, answers GetInVehicle: it advances one objective and switches to the next levelPlayer
+		// entry. Only the vehicle being driven answers GetOutVehicle.
+		if (playerNear && driveOnce && CrossPlatformInputManager.GetButtonDown("GetInVehicle"))
         {
 			// driveOnce stays false afterwards, so the enter prompt never reappears for this
 			// vehicle.
@@ -37,7 +40,7 @@ public class EnterLeaveCar : MonoBehaviour
 			GameManager.instance.SetPlayer();
 			insideVehicle = true;
 		}
-		if (CrossPlatformInputManager.GetButtonDown("GetOutVehicle"))
+		if (insideVehicle && CrossPlatformInputManager.GetButtonDown("GetOutVehicle"))
         {
 			// The soldier is placed at the vehicle's first child before the vehicle stops being
 			// activePlayer.
@@ -68,6 +71,7 @@ public class EnterLeaveCar : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player")
 		{
+			playerNear = true;
             if(driveOnce)
             {
                 GetInVehicle.gameObject.SetActive(true);
@@ -80,6 +84,7 @@ public class EnterLeaveCar : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player")
 		{
+			playerNear = false;
 			GetInVehicle.gameObject.SetActive(false);
 
 		}

@@ -256,8 +256,9 @@ public class GameManager : MonoBehaviour
 
 	public void UpdateObjective()
 	{
-        // Callers must set updateOnce; each accepted call advances one objective. With 3
-        // objectives, the third call makes objCount 3 and schedules a win after 0.5 s.
+        // Callers must set updateOnce; each accepted call advances one objective, and past any
+        // group already cleared. With 3 objectives, the third call makes objCount 3 and schedules
+        // a win after 0.5 s.
         if(updateOnce)
         {
             updateOnce = false;
@@ -267,6 +268,11 @@ public class GameManager : MonoBehaviour
 				activeObjective.GetComponent<bl_MiniMapItem>().OnDisable();
 			}
 			objCount++;
+			// A slot nulled by CheckEnemyDead is a group already cleared: it is passed over.
+			while (objCount < objLength && levelObj[objCount] == null)
+			{
+				objCount++;
+			}
 			if(objCount<objLength)
 			{
 			activeObjective = levelObj[objCount];
@@ -301,7 +307,8 @@ public class GameManager : MonoBehaviour
       if(deadEnemyParent.childCount <=0)      
       {
       updateOnce = true;
-			// Objectives named like the cleared parent are nulled in levelObj.
+			// Objectives named like the cleared parent are nulled in levelObj; only clearing the
+			// current objective's group advances it.
 			for (int i = 0; i < levelObj.Length; i++)
 			{
 				if (levelObj[i] != null)
@@ -312,7 +319,10 @@ public class GameManager : MonoBehaviour
 					}
 				}
 			}
+      if (activeObjective.name == deadEnemyParent.gameObject.name)
+      {
       UpdateObjective();
+      }
       }
     }
 

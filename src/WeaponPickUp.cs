@@ -32,8 +32,10 @@ public class WeaponPickUp : MonoBehaviour {
                 {                    
                         GameManager.instance.GetComponent<UIManager1>().ShowBuyBazookaDialog();
                 }
-                else
+                else if (once)
                 {
+                    // Counted once, here or by Update.
+                    once = false;
                     UpdateObj();
                     this.gameObject.SetActive(false);
                 }
