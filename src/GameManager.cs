@@ -306,7 +306,6 @@ public class GameManager : MonoBehaviour
     {
       if(deadEnemyParent.childCount <=0)      
       {
-      updateOnce = true;
 			// Objectives named like the cleared parent are nulled in levelObj; only clearing the
 			// current objective's group advances it.
 			for (int i = 0; i < levelObj.Length; i++)
@@ -321,6 +320,7 @@ public class GameManager : MonoBehaviour
 			}
       if (activeObjective.name == deadEnemyParent.gameObject.name)
       {
+      updateOnce = true;
       UpdateObjective();
       }
       }
