@@ -20,7 +20,7 @@ public class CarDamage : MonoBehaviour
 			if (!dead)
 			{
 				dead = true;
-				GameObject go = Instantiate(blast, transform.position, transform.rotation) as GameObject;
+				GameObject go = Instantiate(blast, transform.position, transform.rotation);
 				Destroy(go, 2);
 				transform.GetChild(0).GetComponent <MeshRenderer>().material = CarDamagedMesh;
 				GameManager.instance.updateSubObjective(gameObject);

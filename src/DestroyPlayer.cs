@@ -12,7 +12,7 @@ public class DestroyPlayer : MonoBehaviour
 		if (other.transform.CompareTag("Player") && other.transform.GetComponent <PlaneController>() != null &&GameManager.instance.forwardInput>0.4f)
 		{
 			GameManager.instance.activePlayer.SetActive(false);
-			GameObject go = Instantiate(blast, GameManager.instance.activePlayer.transform.position, GameManager.instance.activePlayer.transform.rotation) as GameObject;
+			GameObject go = Instantiate(blast, GameManager.instance.activePlayer.transform.position, GameManager.instance.activePlayer.transform.rotation);
 			Destroy(go, 2);
 			// Game over waits 2 seconds, the same time the blast object lives.
 			Invoke("callGameOver", 2f);
@@ -26,7 +26,7 @@ public class DestroyPlayer : MonoBehaviour
 		else if (gameObject.tag == "sea" && other.transform.CompareTag("Player") && GameManager.instance.activePlayer.GetComponent <RCC_CarControllerV3>() != null)
 		{
 			GameManager.instance.activePlayer.SetActive(false);
-			GameObject go = Instantiate(blast, GameManager.instance.activePlayer.transform.position, GameManager.instance.activePlayer.transform.rotation) as GameObject;
+			GameObject go = Instantiate(blast, GameManager.instance.activePlayer.transform.position, GameManager.instance.activePlayer.transform.rotation);
 			Destroy(go, 2);
 			Invoke("callGameOver", 2f);
 		}

@@ -45,7 +45,7 @@ public class EnemyFireGrounded : MonoBehaviour
 
 	void Update()
 	{
-		mainCanvas.transform.transform.LookAt(target);
+		mainCanvas.transform.LookAt(target);
 		playerPos = target.position - transform.position;
 		// maxRange is compared with the squared distance, so it is in squared units: maxRange 400
 		// means a 20 m radius.
@@ -126,7 +126,7 @@ public class EnemyFireGrounded : MonoBehaviour
 			}
 			transform.parent = null;
 
-			GameObject go = Instantiate(blast, transform.position, transform.rotation) as GameObject;
+			GameObject go = Instantiate(blast, transform.position, transform.rotation);
 			Destroy(go, 2);
 
 			// The object outlives the 2 s blast by one second so the death animation can play.
