@@ -22,7 +22,7 @@ public class BulletScript : MonoBehaviour{
     {
 
 		// Fills the list with this collision's contact points; only the first one is used below.
-		ParticlePhysicsExtensions.GetCollisionEvents(part, other, collisionEvents);
+		part.GetCollisionEvents(other, collisionEvents);
 
         if (other.CompareTag ("Enemy"))
         {

@@ -59,7 +59,7 @@ public class EnterLeaveCar : MonoBehaviour
 			{
 				GetOutVehicle.SetActive(true);
 			}
-			GetInVehicle.gameObject.SetActive(false);
+			GetInVehicle.SetActive(false);
 		}
 		else
 		{
@@ -74,7 +74,7 @@ public class EnterLeaveCar : MonoBehaviour
 			playerNear = true;
             if(driveOnce)
             {
-                GetInVehicle.gameObject.SetActive(true);
+                GetInVehicle.SetActive(true);
             }
 
 		}
@@ -85,7 +85,7 @@ public class EnterLeaveCar : MonoBehaviour
 		if (other.gameObject.tag == "Player")
 		{
 			playerNear = false;
-			GetInVehicle.gameObject.SetActive(false);
+			GetInVehicle.SetActive(false);
 
 		}
 	}

@@ -312,7 +312,7 @@ public class GameManager : MonoBehaviour
 			{
 				if (levelObj[i] != null)
 				{
-					if (levelObj[i].gameObject.name == deadEnemyParent.gameObject.name)
+					if (levelObj[i].name == deadEnemyParent.gameObject.name)
 					{
 						levelObj[i] = null;
 					}
